@@ -86,6 +86,7 @@ public class MusicManager : MonoBehaviour {
 			hitSource04.mute = true;
 			hitSource05.mute = true;
 			hitSource06.mute = true;
+			hitSource07.mute = true;
 			jiNengSource01.mute = true;
 			bossSource01.mute = true;
 			huiFuSource01.mute = true;
@@ -102,6 +103,7 @@ public class MusicManager : MonoBehaviour {
 			hitSource04.mute = false;
 			hitSource05.mute = false;
 			hitSource06.mute = false;
+			hitSource07.mute = false;
 			jiNengSource01.mute = false;
 			bossSource01.mute = false;
 			huiFuSource01.mute = false;

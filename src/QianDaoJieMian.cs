@@ -17,7 +17,7 @@ public class QianDaoJieMian : MonoBehaviour {
 	}
 
 	// Use this for initialization
-	void OnEnablie () {
+	void OnEnable () {
 		JianChaWangLuo ();
 	}
 
