@@ -128,7 +128,7 @@ namespace UnityEngine
         public bool mute
         {
             get { return isMute; }
-            set { if (value != isMute) { isMute = value; Show(this, "mute " + value); } }
+            set { if (value != isMute) { isMute = value; Show(this, ("mute " + value + " " + clip).TrimEnd()); } }
         }
         public bool isPlaying { get; private set; }
 
