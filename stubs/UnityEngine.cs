@@ -25,8 +25,7 @@ namespace UnityEngine
 
         public static void Destroy(Object o)
         {
-            if (o is GameObject go) FrameLoop.Remove(go);
-            else if (o is Component c) { c.destroyed = true; c.gameObject.components.Remove(c); }
+            FrameLoop.Remove((GameObject)o);
         }
 
         public static void DontDestroyOnLoad(Object o)
