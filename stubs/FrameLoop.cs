@@ -45,7 +45,6 @@ namespace UnityEngine
 
         internal static void Remove(GameObject go)
         {
-            go.destroyed = true;
             foreach (Component c in go.components) c.destroyed = true;
             objects.Remove(go);
         }

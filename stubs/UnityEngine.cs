@@ -30,7 +30,7 @@ namespace UnityEngine
 
         public static void DontDestroyOnLoad(Object o)
         {
-            ((o as GameObject) ?? ((Component)o).gameObject).kept = true;
+            ((GameObject)o).kept = true;
         }
 
         // A copy of a GameObject with copies of its components.
@@ -52,7 +52,7 @@ namespace UnityEngine
     public class GameObject : Object
     {
         internal List<Component> components = new List<Component>();
-        internal bool kept, destroyed;
+        internal bool kept;
 
         public bool activeSelf { get; internal set; } = true;
 
