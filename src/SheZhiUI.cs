@@ -14,7 +14,7 @@ public class SheZhiUI : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		isOpen = 1;
+		isOpen = 0;
 		clickCiShu = 0;
 		PanDuanButton ();
 		myButton.onClick.AddListener (OnClick);

@@ -114,7 +114,7 @@ public class JieMianTests : ChangJingTest
     public void SheZhi_HiddenButtonShows_ClicksCounted()
     {
         Start();
-        Assert.True(GameObject.Find("FLButton").activeSelf);
+        Assert.False(GameObject.Find("FLButton").activeSelf);
         for (int a = 0; a < 15; a++) Get<Button>("myButton").Click();
         Assert.True(GameObject.Find("FLButton").activeSelf);
     }
