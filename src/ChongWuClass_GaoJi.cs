@@ -83,7 +83,7 @@ public class ChongWuClass_GaoJi : ChongWuClass
         JinJieUp();                                              //进阶操作
 
         //计算进阶后的增益
-        damegeUp += (long)(YongJiuDamane() * b);
+        damegeUp += (long)(YongJiuDamage() * b);
         //然后保存
         ES2.Save(damegeUp, damegeUpKey_New);
         //计算进阶后的Hp
@@ -96,7 +96,7 @@ public class ChongWuClass_GaoJi : ChongWuClass
     }
 
     //计算进化的时候，伤害增加值
-    private long YongJiuDamane() {
+    private long YongJiuDamage() {
         dUp = 0;
         // Sums over all components. An empty needChongWu adds nothing.
         for (int a = 0; a < needChongWu.Length; a++) {

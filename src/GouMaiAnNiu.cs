@@ -22,10 +22,10 @@ public class GouMaiAnNiu : MonoBehaviour
 
     private void OnEnable()
     {
-        PanDuanAnAniu();
+        PanDuanAnNiu();
     }
 
-    private void PanDuanAnAniu()
+    private void PanDuanAnNiu()
     {
         if (PlayerDataModel.GetInstance().BaoShi + 37080 > PlayerDataModel.GetInstance().BaoShi_Max)
         {
@@ -86,6 +86,6 @@ public class GouMaiAnNiu : MonoBehaviour
 
     private void Update()
     {
-        PanDuanAnAniu();
+        PanDuanAnNiu();
     }
 }
