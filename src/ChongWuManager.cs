@@ -163,7 +163,7 @@ public class ChongWuManager : MonoBehaviour {
         chongWuAnimation.SetTrigger("ChongWu_CG");
         //发送成功通知
         ChongWuPool.Instens.ZhuBuChengGong(chongWu);
-        Invoke("CloseChongWuSense", 1.5f);
+        Invoke("CloseChongWuScene", 1.5f);
     }
     //失败
     private void ShiBai() {
@@ -171,16 +171,16 @@ public class ChongWuManager : MonoBehaviour {
         chongWuAnimation.SetTrigger("ChongWu_SB");
         //发送失败通知
         PlayerDataModel.GetInstance().AddChongWuShiBai();
-        Invoke("CloseChongWuSense", 1.5f);
+        Invoke("CloseChongWuScene", 1.5f);
     }
 
     //关闭宠物场景
-    private void CloseChongWuSense()
+    private void CloseChongWuScene()
     {
         jieSuanUI.SetActive(false);
         isJiSuan = false;
         //发送场景通知
-        XuanZeGuanKa.Instens.CloseChongWuSence();
+        XuanZeGuanKa.Instens.CloseChongWuScene();
     }
 
 	private void Start () {

@@ -14,7 +14,7 @@ public class XuanZeGuanKa : MonoBehaviour {
     [SerializeField]
     private Text tiShiText_01;                                   //  警告提示
     [SerializeField]
-    private GameObject chongWuSence;                             //  宠物抓捕场景
+    private GameObject chongWuScene;                             //  宠物抓捕场景
 
     private string tiShi;                                        //  等待显示的提示
     private string tiShi_01;                                     //  等待显示的警告提示
@@ -83,8 +83,8 @@ public class XuanZeGuanKa : MonoBehaviour {
     }
 
     //关闭宠物抓捕场景，音乐重新开始
-    public void CloseChongWuSence() {
-        chongWuSence.SetActive(false);
+    public void CloseChongWuScene() {
+        chongWuScene.SetActive(false);
         MusicManager.instance.SetBGM();
     }
 }

@@ -60,7 +60,7 @@ public class ChongWuTests : ChangJingTest
         while (Slider.ZhiZhenMove && Get<HRController>("HRController").ChengGongLv() < 100) Tap("wanMei");
         Wait(20);
         string[] order = { "你发现了 火狐", "xinShouTiShi: SetActive(True)", "准备!!", "开始!!", "Play henHao", "Play wanMei",
-            "时间到！！", "jieSuanText: text \"100%\"", "恭喜获得 火狐", "chongWuSence: SetActive(False)" };
+            "时间到！！", "jieSuanText: text \"100%\"", "恭喜获得 火狐", "chongWuScene: SetActive(False)" };
         for (int a = 1; a < order.Length; a++)
             Assert.True(Screen.IndexOf(order[a - 1]) < Screen.IndexOf(order[a]), order[a]);
         Assert.True(MusicManager.instance.musicSource.isPlaying);
