@@ -462,7 +462,7 @@ public class ChongWuClass : MonoBehaviour {
     /// <returns><c>true</c>, if up was leveled, <c>false</c> otherwise.</returns>
     public bool LevelUp() {
         // Every check must pass before anything is spent.
-        if (level < LevelMax&PlayerDataModel.GetInstance().EXP >= NeedEXP && PlayerDataModel.GetInstance().MuCaiShuLiang >= NeedMuCai && PlayerDataModel.GetInstance().KuangShiShuLiang >= NeedKuangShi) {
+        if (level < LevelMax && PlayerDataModel.GetInstance().EXP >= NeedEXP && PlayerDataModel.GetInstance().MuCaiShuLiang >= NeedMuCai && PlayerDataModel.GetInstance().KuangShiShuLiang >= NeedKuangShi) {
             //获取新的保存Key
             chongWuKey_Level_New = JiaMi.Encrypt_New(PlayerData.GetInstance().PlayerKey + chongWuname[0] + "_LevelKey", chongWuIV);
             // Costs are taken before level++ because NeedEXP, NeedMuCai and NeedKuangShi read the
