@@ -209,18 +209,14 @@ public class ChongWuManager : MonoBehaviour {
             {
                 case "普通":
                     chongWuNameText.color = Color.white;
-                    chongWuNameText.color = Color.white;
                     break;
                 case "稀有":
-                    chongWuNameText.color = new Color(0,0.5f,1);
                     chongWuNameText.color = new Color(0, 0.5f, 1);
                     break;
                 case "史诗":
                     chongWuNameText.color = new Color(1, 0, 1);
-                    chongWuNameText.color = new Color(1, 0, 1);
                     break;
                 case "传说":
-                    chongWuNameText.color = new Color(1, 0.7f, 0);
                     chongWuNameText.color = new Color(1, 0.7f, 0);
                     break;
             }
