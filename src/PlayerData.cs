@@ -3,18 +3,18 @@ using UnityEngine;
 
 public class PlayerData
 {
-    private CodeStage.AntiCheat.ObscuredTypes.ObscuredString playerName;
-    private CodeStage.AntiCheat.ObscuredTypes.ObscuredInt playerXingBie;
-    private CodeStage.AntiCheat.ObscuredTypes.ObscuredInt playerTouXiang;
-    private CodeStage.AntiCheat.ObscuredTypes.ObscuredString touXiangKey;
-    private CodeStage.AntiCheat.ObscuredTypes.ObscuredString playerMiMa;
-    private CodeStage.AntiCheat.ObscuredTypes.ObscuredString miMaKey;
+    private ObscuredString playerName;
+    private ObscuredInt playerXingBie;
+    private ObscuredInt playerTouXiang;
+    private ObscuredString touXiangKey;
+    private ObscuredString playerMiMa;
+    private ObscuredString miMaKey;
     private static PlayerData _instance;
 
-    private CodeStage.AntiCheat.ObscuredTypes.ObscuredString nameKey = "PlayerName_NewKey";
-    private CodeStage.AntiCheat.ObscuredTypes.ObscuredString xingBieKey = "PlayerXingBie_NewKey";
+    private ObscuredString nameKey = "PlayerName_NewKey";
+    private ObscuredString xingBieKey = "PlayerXingBie_NewKey";
 
-    public CodeStage.AntiCheat.ObscuredTypes.ObscuredString PlayerName
+    public ObscuredString PlayerName
     {
         get
         {
@@ -22,7 +22,7 @@ public class PlayerData
         }
     }
 
-    public CodeStage.AntiCheat.ObscuredTypes.ObscuredInt PlayerXingBie
+    public ObscuredInt PlayerXingBie
     {
         get
         {
@@ -30,21 +30,21 @@ public class PlayerData
         }
     }
 
-    public CodeStage.AntiCheat.ObscuredTypes.ObscuredInt PlayerTouXiang
+    public ObscuredInt PlayerTouXiang
     {
         get
         {
             return playerTouXiang;
         }
     }
-    public CodeStage.AntiCheat.ObscuredTypes.ObscuredString PlayerMiMa
+    public ObscuredString PlayerMiMa
     {
         get
         {
             return playerMiMa;
         }
     }
-    public CodeStage.AntiCheat.ObscuredTypes.ObscuredString PlayerKey
+    public ObscuredString PlayerKey
     {
         get
         {
